@@ -28,6 +28,18 @@ static class Scenes
 		return go;
 	}
 
+	/// <summary>
+	/// A zone with the trigger that tells the player what it can do there.
+	/// </summary>
+	static GameObject Action(string name, GameObject parent, TriggerPlayerAction.CallType callType, int animationType)
+	{
+		GameObject go = Zone(name, parent);
+		TriggerPlayerAction trigger = go.AddComponent<TriggerPlayerAction>();
+		trigger.callType = callType;
+		trigger.animationType = animationType;
+		return go;
+	}
+
 	static GameObject At(this GameObject go, float x, float z)
 	{
 		go.transform.position = new Vector3(x, 0, z);
@@ -95,15 +107,17 @@ static class Scenes
 			stages[i] = Make("Stage" + i, specifics, i != 1 && i != 3);
 		Make("Part00", Make("Part0", stages[1]));
 		if (level == 5 || level == 10)
-			Zone("Fire", stages[1]).At(4, 16);
+			Action("Fire", stages[1], TriggerPlayerAction.CallType.THROW, 1).At(4, 16);
 		else
 			Make("Part1", stages[1], false);
+		if (level >= 2 && level <= 9 && level != 5)
+			Action("Drop", stages[1], TriggerPlayerAction.CallType.PLACE, 2).At(6, 20);
 
 		string[] items = { "Book1", "Pan", "Bowl", "knife", "fireex", "dirtycloth", "Pan", "Bowl", "cheese", "fireex", null, null, null, null, "knife" };
 		string itemName = items[level - 1];
 		if (itemName != null)
 		{
-			GameObject item = Zone(itemName, level == 6 ? stages[4] : objects).At(-2, 12);
+			GameObject item = Action(itemName, level == 6 ? stages[4] : objects, TriggerPlayerAction.CallType.PICK_UP, 2).At(-2, 12);
 			Make("Marker", item);
 			if (itemName == "Pan")
 				Make("Noodles", Make("PanInside", item), false);

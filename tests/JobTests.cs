@@ -110,6 +110,108 @@ public class JobTests
 		}
 	}
 
+	/// <summary>
+	/// The player meets the item, or the place or the fire, and presses the pick-up button.
+	/// </summary>
+	static void Press(string at, float seconds)
+	{
+		Run("touch Player " + at);
+		Assert.True(Active("PickUpButton"));
+		Run("send Player PickUpItem", "wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		Assert.False(Active("PickUpButton"));
+	}
+
+	[Fact]
+	public void PickingUpTheBookClearsLevelOne()
+	{
+		Level(1);
+		Press("Book1", 0.5f);
+		Assert.True(Active("HeldBook"));
+		Assert.False(Active("Book1"));
+		AssertSucceeds();
+	}
+
+	[Fact]
+	public void PressingWithNothingNearDoesNothing()
+	{
+		Level(1);
+		Run("send Player PickUpItem", "wait 0.5");
+		Assert.False(Active("HeldBook"));
+		Assert.True(Active("Book1"));
+		Assert.True(Active("Controls"));
+	}
+
+	[Fact]
+	public void TheBowlIsPickedUpThenPlacedAtTheDrop()
+	{
+		Level(3);
+		Press("Bowl", 0.5f);
+		Assert.True(Active("HeldBowl"));
+		Assert.False(Active("Marker"));
+		Assert.False(Active("Stage0"));
+		Assert.True(Active("Stage1"));
+
+		Press("Drop", 0.1f);
+		Assert.False(Active("HeldBowl"));
+		Assert.True(Active("Bowl"));
+		Assert.Equal(Find("Drop").transform.position, Find("Bowl").transform.position);
+		AssertSucceeds();
+	}
+
+	[Fact]
+	public void TheClothIsWashed()
+	{
+		Level(6);
+		Press("dirtycloth", 0.5f);
+		Assert.False(Active("Stage4"));
+		Assert.True(Active("Stage3"));
+		Assert.True(Active("HeldCloth"));
+		Assert.True(Active("Stage1"));
+
+		Press("Drop", 1.9f);
+		Assert.False(Active("HeldCloth"));
+		Assert.False(Active("Part00"));
+		Assert.True(Active("Part1"));
+		Assert.True(Active("Controls"));
+		Run("wait 0.2");
+		AssertSucceeds();
+	}
+
+	[Fact]
+	public void NoodlesAreCookedInThePlacedPan()
+	{
+		Level(2);
+		Press("Pan", 0.5f);
+		Press("Drop", 1.9f);
+		Assert.False(Active("MakeButton"));
+		Run("wait 0.2");
+		Assert.True(Active("MakeButton"));
+
+		Run("send Player MakeItem", "wait 1");
+		Assert.False(Active("MakeButton"));
+		Assert.True(Active("Noodles"));
+		AssertSucceeds();
+	}
+
+	[Fact]
+	public void TheFireIsSprayedOut()
+	{
+		Level(5);
+		Press("fireex", 0.5f);
+		Assert.True(Active("HeldFireEx"));
+		Transform spray = Find("Spray").transform;
+
+		Press("Fire", 0.1f);
+		Assert.True(Active("Spray"));
+		Vector3 toFire = (Find("Fire").transform.position - spray.position).normalized;
+		Assert.Equal(0f, (spray.forward - toFire).magnitude, 3);
+
+		Run("wait 3");
+		Assert.False(Active("Fire"));
+		Assert.False(Active("Spray"));
+		AssertSucceeds();
+	}
+
 	[Theory]
 	[InlineData("End")]
 	[InlineData("Gate")]
