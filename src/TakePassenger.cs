@@ -34,9 +34,6 @@ public class TakePassenger : MonoBehaviour
             gameObject.GetComponent<BoxCollider>().enabled = false;
             endPosition.SetActive(true);
             LevelState.pointer = endPosition.transform.position;
-            // This object is turned off, but fadeOut runs on it, so the fade never reaches its end
-            // and BlackPanel stays on.
-            gameObject.SetActive(false);
         }
         else if (other.gameObject.layer == 10)
         {
@@ -49,5 +46,6 @@ public class TakePassenger : MonoBehaviour
         blackScreen.CrossFadeAlpha(0f, 2f, false);
         yield return new WaitForSeconds(2);
         BlackPanel.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

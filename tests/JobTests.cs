@@ -318,6 +318,25 @@ public class JobTests
 	}
 
 	[Fact]
+	public void TheCarTakesThePassengerAndTheScreenFadesBack()
+	{
+		Level(4);
+		Run("touch Player Passenger");
+		Assert.True(Active("PassengerCanvas"));
+		Assert.Equal("Come with a bike or Car", Find("PassengerText").GetComponent<Text>().text);
+
+		Run("touch Car Passenger");
+		Assert.False(Active("Helper"));
+		Assert.True(Active("Male"));
+		Assert.True(Active("DropOff"));
+		Assert.Equal(Find("DropOff").transform.position, LevelState.pointer);
+		Assert.True(Active("BlackPanel"));
+		Run("wait 2.1");
+		Assert.False(Active("BlackPanel"));
+		Assert.False(Active("Passenger"));
+	}
+
+	[Fact]
 	public void RoomItemsGoOffUnlessThePlayerComesIn()
 	{
 		Level(1);
