@@ -111,17 +111,17 @@ public static class Commands
 	{
 		string state = go.activeInHierarchy ? "active" : go.activeSelf ? "under an inactive parent" : "inactive";
 		Console.WriteLine(go.name + ": " + state + ", at " + go.transform.position + ", facing " + go.transform.forward);
-		if (go.GetComponent<Text>() != null)
-			Console.WriteLine("  Text: " + go.GetComponent<Text>().text);
-		if (go.GetComponent<Slider>() != null)
-			Console.WriteLine("  Slider: " + go.GetComponent<Slider>().value);
-		if (go.GetComponent<HingeJoint>() != null)
-			Console.WriteLine("  HingeJoint limits: " + go.GetComponent<HingeJoint>().limits.min + " to " + go.GetComponent<HingeJoint>().limits.max);
-		if (go.GetComponent<Rigidbody>() != null)
-			Console.WriteLine("  Rigidbody: velocity " + go.GetComponent<Rigidbody>().velocity + ", " + go.GetComponent<Rigidbody>().constraints);
-		if (go.GetComponent<AudioSource>() != null)
-			Console.WriteLine("  AudioSource volume: " + go.GetComponent<AudioSource>().volume);
-		if (go.GetComponent<Animator>() != null)
-			Console.WriteLine("  Animator: " + string.Join(", ", go.GetComponent<Animator>().m_Parameters.Select(p => p.Key + " " + p.Value)));
+		if (go.GetComponent<Text>() is Text text)
+			Console.WriteLine("  Text: " + text.text);
+		if (go.GetComponent<Slider>() is Slider slider)
+			Console.WriteLine("  Slider: " + slider.value);
+		if (go.GetComponent<HingeJoint>() is HingeJoint hinge)
+			Console.WriteLine("  HingeJoint limits: " + hinge.limits.min + " to " + hinge.limits.max);
+		if (go.GetComponent<Rigidbody>() is Rigidbody body)
+			Console.WriteLine("  Rigidbody: velocity " + body.velocity + ", " + body.constraints);
+		if (go.GetComponent<AudioSource>() is AudioSource audio)
+			Console.WriteLine("  AudioSource volume: " + audio.volume);
+		if (go.GetComponent<Animator>() is Animator animator)
+			Console.WriteLine("  Animator: " + string.Join(", ", animator.m_Parameters.Select(p => p.Key + " " + p.Value)));
 	}
 }
