@@ -28,10 +28,10 @@ public class OutterDoubleCheck : MonoBehaviour
     {
 		if (other.gameObject.CompareTag("Player"))
         {
-			// Stopping the pending routine keeps the room from switching off while the player is
+			// Stopping every pending routine keeps the room from switching off while the player is
 			// inside.
 			if (disableRoutine != null)
-				StopCoroutine(disableRoutine);
+				StopAllCoroutines();
 			if (!RoomItems.activeInHierarchy)
 				RoomItems.SetActive(true);
         }

@@ -35,6 +35,7 @@ public interface PlayerMovementListener
     private AnimatorStateInfo m_AnimatorState;
     private EnterIntoTrigger trigger;
     private float normalizeTime;
+    private int m_PressedState;
     private int m_Animation=0;
     private bool placeItem=false,pickingUp=false,makingItem=false ,throwParticles=false;
     private void Awake()
@@ -53,9 +54,9 @@ public interface PlayerMovementListener
         if (pickingUp)
         {
              m_AnimatorState = m_Animator.GetCurrentAnimatorStateInfo(0);
-            // normalizedTime is the fraction of the current state played so far. With the 0.4 set
-            // on pick-up, the swap happens 40% into the clip.
-            if (m_AnimatorState.normalizedTime >= normalizeTime)
+            // normalizedTime is the fraction of the current state played so far. The state at the
+            // press is skipped, so with the 0.4 set on pick-up the swap happens 40% into the clip.
+            if (m_AnimatorState.fullPathHash != m_PressedState && m_AnimatorState.normalizedTime >= normalizeTime)
             {
                 // Names are matched exactly and case-sensitively. An unlisted name leaves the
                 // world item visible and shows no held copy.
@@ -129,7 +130,7 @@ public interface PlayerMovementListener
         {
             m_AnimatorState = m_Animator.GetCurrentAnimatorStateInfo(0);
             // Making always completes at a fixed 80% of the clip, independent of normalizeTime.
-            if (m_AnimatorState.normalizedTime >= 0.8f)
+            if (m_AnimatorState.fullPathHash != m_PressedState && m_AnimatorState.normalizedTime >= 0.8f)
             {
                 makingItem = false;
 
@@ -286,6 +287,7 @@ public interface PlayerMovementListener
                 // pickingUp is set only when there is an item, so the FixedUpdate branch always
                 // has m_Item to read.
                 normalizeTime = 0.4f;
+                m_PressedState = m_Animator.GetCurrentAnimatorStateInfo(0).fullPathHash;
                 if (m_Animation == 1)
                 {
                     m_Animator.SetTrigger("knock");
@@ -340,6 +342,7 @@ public interface PlayerMovementListener
     public void MakeItem()
     {
         m_MakeItemButton.SetActive(false);
+        m_PressedState = m_Animator.GetCurrentAnimatorStateInfo(0).fullPathHash;
         m_Animator.SetTrigger("make");
         if (Utiltiy.LevelState.CurrentLevel == 0)
         {

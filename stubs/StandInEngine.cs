@@ -127,6 +127,13 @@ public static class StandInEngine
 		return true;
 	}
 
+	internal static void StopAllCoroutines(MonoBehaviour owner)
+	{
+		foreach (Coroutine routine in s_Coroutines)
+			if (routine.m_Owner == owner)
+				routine.m_Done = true;
+	}
+
 	internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 	{
 		Coroutine started = new Coroutine { m_Owner = owner, m_Routine = routine };

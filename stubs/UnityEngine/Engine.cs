@@ -57,11 +57,13 @@ namespace UnityEngine
 		/// <summary>Stand-in only: each parameter and layer weight as last set, so a run can show them.</summary>
 		public readonly SortedDictionary<string, object> m_Parameters = new SortedDictionary<string, object>();
 		float m_TriggeredAt;
+		string m_State = "";
 
 		public void SetTrigger(string name)
 		{
 			m_Parameters[name] = true;
 			m_TriggeredAt = Time.time;
+			m_State = name;
 		}
 
 		public void ResetTrigger(string name)
@@ -85,11 +87,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The state entered with the last trigger: its normalized time is the seconds since then.
+		/// The state entered with the last trigger, named after it: its normalized time is the
+		/// seconds since then.
 		/// </summary>
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo { normalizedTime = Time.time - m_TriggeredAt };
+			return new AnimatorStateInfo { normalizedTime = Time.time - m_TriggeredAt, fullPathHash = m_State.GetHashCode() };
 		}
 
 		public Vector3 deltaPosition
@@ -106,6 +109,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public float normalizedTime;
+		public int fullPathHash;
 	}
 
 	public enum RigidbodyConstraints

@@ -217,6 +217,11 @@ namespace UnityEngine
 			routine.m_Done = true;
 		}
 
+		public void StopAllCoroutines()
+		{
+			StandInEngine.StopAllCoroutines(this);
+		}
+
 		public static void print(object message)
 		{
 			Console.WriteLine(message);
