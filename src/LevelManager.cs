@@ -118,10 +118,6 @@ public class LevelManager : MonoBehaviour, EnterIntoTrigger
 
 	string m_CarName = string.Empty;
 
-	/// <summary>
-	/// Compared against the level number in Triggered as well as used as a layer, so the level-ten
-	/// branch depends on this staying 10.
-	/// </summary>
 	const int PLAYER = 10; // layer mask
 
 	int m_CurrentCarCounter;
@@ -376,7 +372,7 @@ public class LevelManager : MonoBehaviour, EnterIntoTrigger
 			m_l9Specifics.transform.GetChild(1).gameObject.SetActive(true);
 
         }
-		else if(LevelState.CurrentLevel == PLAYER)
+		else if(LevelState.CurrentLevel == 10)
         {
 			m_l10Specifics.transform.GetChild(0).gameObject.SetActive(false);
 			m_l10Specifics.transform.GetChild(1).gameObject.SetActive(true);
