@@ -8,10 +8,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game played through the example's scenes and commands, as a run plays it.
+/// The game's menu, levels and scene scripts played through the example's scenes and commands,
+/// as a run plays them.
 /// The scenes share the engine's static state, so these run one at a time.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	static void Run(params string[] lines)
 	{
